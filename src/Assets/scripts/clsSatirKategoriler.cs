@@ -1,0 +1,7 @@
+namespace Assets.scripts
+{
+    public class clsSatirKategoriler
+    {
+        private string kategoriAd;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class clsMeydanOkuyanlar : MonoBehaviour
+{
+    private string _facebookID;
+}
