@@ -633,7 +633,7 @@ public class gameContainer : MonoBehaviour {
         }
     }
 
-    private static string kategoriGetir(string kategori) {
+    public static string kategoriGetir(string kategori) {
         string _kategori = kategori;
         switch (kategori) {
             case "Cografya":

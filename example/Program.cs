@@ -1,0 +1,29 @@
+// The host's part, as Unity plays it: builds the named scene, runs its frames, and passes the player's clicks
+// and typing to the scripts. Usage: dotnet run --project example -- SCENE [COMMAND ...]
+using System;
+using System.Linq;
+using UnityEngine;
+
+namespace Sorula.Example
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length == 0)
+            {
+                Console.WriteLine("kullanım: SCENE [\"yaz OBJECT TEXT\" | \"tikla OBJECT METHOD [ARG]\" | \"ata Class.field VALUE\" | \"bekle SECONDS\" | goster] ...");
+                return 2;
+            }
+            Commands.Start();
+            Host.LoadScene(args[0]);
+            Host.RunFrame();
+            foreach (string command in args.Skip(1))
+            {
+                Console.WriteLine("> " + command);
+                Commands.Run(command);
+            }
+            return 0;
+        }
+    }
+}

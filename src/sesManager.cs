@@ -1,0 +1,15 @@
+using System.IO;
+using UnityEngine;
+
+public class sesManager
+{
+    // Kaydedilen ses tercihi: gameData/KGoESIE6.txt "sesvar" dışında bir şey söylemedikçe ses açık.
+    public static bool _isSesVar
+    {
+        get
+        {
+            string s = Application.persistentDataPath + "/gameData/KGoESIE6.txt";
+            return !File.Exists(s) || aesClass.Coz(File.ReadAllText(s)) == "sesvar";
+        }
+    }
+}
