@@ -21,7 +21,14 @@ namespace Sorula.Example
             foreach (string command in args.Skip(1))
             {
                 Console.WriteLine("> " + command);
-                Commands.Run(command);
+                try
+                {
+                    Commands.Run(command);
+                }
+                catch (ArgumentException e)
+                {
+                    Console.WriteLine(e.Message);
+                }
             }
             return 0;
         }

@@ -1,0 +1,54 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Sorula.Example;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Sorula.Tests
+{
+    // Drives the example's scenes and commands, as a player would, on the game-server stand-in.
+    public static class Play
+    {
+        public static readonly string DataPath = Path.Combine(Path.GetTempPath(), "sorula-tests-" + Environment.ProcessId);
+
+        public static void Load(string scene)
+        {
+            Environment.SetEnvironmentVariable("SORULA_DATA_PATH", DataPath);
+            Commands.Start();
+            Host.LoadScene(scene);
+            Host.RunFrame();
+        }
+
+        public static void Do(params string[] commands)
+        {
+            foreach (string command in commands) Commands.Run(command);
+        }
+
+        public static string Text(string path)
+        {
+            return Commands.Find(path).GetComponent<Text>().text;
+        }
+
+        public static bool Active(string path)
+        {
+            return Commands.Find(path).activeInHierarchy;
+        }
+
+        public static void Until(Func<bool> done, double seconds = 10)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(clock.Elapsed.TotalSeconds < seconds, "timed out");
+                Host.Run(0.02);
+            }
+        }
+
+        public static void UntilText(string path, string text, double seconds = 10)
+        {
+            Until(() => Text(path) == text, seconds);
+        }
+    }
+}
