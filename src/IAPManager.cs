@@ -153,37 +153,37 @@ public class IAPManager : MonoBehaviour, IStoreListener
         if (String.Equals(args.purchasedProduct.definition.id, SORULA_50_ALTIN, StringComparison.Ordinal))
         {
             Debug.Log("+50 Altın Aldınız. Güle Güle Kullanın.");
-            StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(50, "altin"));
+            Instance.StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(50, "altin"));
         }
         else if (String.Equals(args.purchasedProduct.definition.id, SORULA_100_ALTIN, StringComparison.Ordinal))
         {
             Debug.Log("+100 Altın Aldınız. Güle Güle Kullanın.");
-            StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(100, "altin"));
+            Instance.StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(100, "altin"));
         }
         else if (String.Equals(args.purchasedProduct.definition.id, SORULA_250_ALTIN, StringComparison.Ordinal))
         {
             Debug.Log("+250 Altın Aldınız. Güle Güle Kullanın.");
-            StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(250, "altin"));
+            Instance.StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(250, "altin"));
         }
         else if (String.Equals(args.purchasedProduct.definition.id, SORULA_500_ALTIN, StringComparison.Ordinal))
         {
             Debug.Log("+500 Altın Aldınız. Güle Güle Kullanın.");
-            StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(500, "altin"));
+            Instance.StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(500, "altin"));
         }
         else if (String.Equals(args.purchasedProduct.definition.id, SORULA_5_CAN, StringComparison.Ordinal))
         {
             Debug.Log("+5 Can Aldınız. Güle Güle Kullanın.");
-            StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(5, "can"));
+            Instance.StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(5, "can"));
         }
         else if (String.Equals(args.purchasedProduct.definition.id, SORULA_10_CAN, StringComparison.Ordinal))
         {
             Debug.Log("+10 Can Aldınız. Güle Güle Kullanın.");
-            StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(10, "can"));
+            Instance.StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(10, "can"));
         }
         else if (String.Equals(args.purchasedProduct.definition.id, SORULA_25_CAN, StringComparison.Ordinal))
         {
             Debug.Log("+25 Can Aldınız. Güle Güle Kullanın.");
-            StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(25, "can"));
+            Instance.StartCoroutine(gameManager.satinAlinanAltiniKaydetGM(25, "can"));
         }
         else
         {

@@ -52,3 +52,26 @@ namespace Sorula.Tests
         }
     }
 }
+
+namespace Sorula.Tests
+{
+    public static class Output
+    {
+        // What the scripts print (Debug.Log) while the action runs.
+        public static string Of(System.Action action)
+        {
+            System.IO.TextWriter console = System.Console.Out;
+            System.IO.StringWriter log = new System.IO.StringWriter();
+            System.Console.SetOut(log);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                System.Console.SetOut(console);
+            }
+            return log.ToString();
+        }
+    }
+}
