@@ -109,7 +109,7 @@ namespace Sorula.Example
             int dot = classField.LastIndexOf('.');
             Type type = new[] { typeof(gameContainer).Assembly, typeof(GameObject).Assembly }
                 .SelectMany(a => a.GetTypes())
-                .First(t => t.Name == classField.Substring(0, dot));
+                .FirstOrDefault(t => t.Name == classField.Substring(0, dot)) ?? throw new ArgumentException("sınıf yok: " + classField);
             string name = classField.Substring(dot + 1);
             FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.Static);
             if (field != null)
@@ -137,7 +137,7 @@ namespace Sorula.Example
             foreach (GameObject go in Host.Objects.Where(g => g.activeInHierarchy))
             {
                 Text text = go.GetComponent<Text>();
-                if (text != null && text.text.Length > 0)
+                if (text != null && !string.IsNullOrEmpty(text.text))
                 {
                     Console.WriteLine("  " + PathOf(go) + ": " + text.text);
                 }

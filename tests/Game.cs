@@ -1,0 +1,60 @@
+using System.Linq;
+using Assets.scripts;
+using Sorula.Example;
+using Sorula.Stubs;
+using UnityEngine;
+using static Sorula.Tests.Play;
+
+namespace Sorula.Tests
+{
+    // A game opened from the menu as the player would, and the player's moves in it.
+    public static class Game
+    {
+        public const int NoPrize = 0, FiveLivesPrize = 35;
+
+        public static string User { get { return facebookLoginData.Instance.UserID; } }
+
+        public static void Open(string mode, int gold = 50, int chances = 3)
+        {
+            Load("gameMenu");
+            Commands.Server.Lives[User] = 99;
+            gameContainer.gameMode = mode;
+            gameContainer.gameDurum = "new";
+            gameContainer.zorlukSeviyesi = 1;
+            gameContainer.ikinciSansKalanHak = chances;
+            gameManager.gameSkor = gold;
+            Do("tikla oneNone SetActive true");
+            Host.Run(2.6);
+        }
+
+        // Clicks a tile of the current row (with no lucky prize drawn) and waits for its question.
+        public static void Ask(int column)
+        {
+            UnityEngine.Random.InitState(NoPrize);
+            Do("tikla Buton" + gameContainer.oyunSira + "_" + column + " OnPointerDown");
+            Until(() => Active("SorulaPanel"));
+        }
+
+        public static Question Current()
+        {
+            string text = Text("txtSoru").TrimEnd('?');
+            return Commands.Server.Questions.First(q => q.Text == text);
+        }
+
+        public static string Choice(bool right)
+        {
+            Question q = Current();
+            return new[] { "txtYanitA", "txtYanitB", "txtYanitC", "txtYanitD" }.First(t => (Text(t) == q.Answers[0]) == right);
+        }
+
+        public static void Answer(bool right)
+        {
+            Do("tikla gameContainer YanitKontrol " + Choice(right));
+        }
+
+        public static bool TileShows(int row, int column, string result)
+        {
+            return Active("Buton" + row + "_" + column + "/" + result);
+        }
+    }
+}
