@@ -756,6 +756,7 @@ public class gameContainer : MonoBehaviour {
                 if (cifteSansVerildimi && cifteSansYanitSayisi < 1) {
                     yanit.GetComponent<Text>().color = Color.red;
                     cifteSansYanitSayisi++;
+                    isYanitVerildi = false;
                 } else {
                     cifteSansVerildimi = false;
                     cifteSansYanitSayisi = 0;
@@ -780,6 +781,7 @@ public class gameContainer : MonoBehaviour {
                 if (cifteSansVerildimi && cifteSansYanitSayisi < 1) {
                     yanit.GetComponent<Text>().color = Color.red;
                     cifteSansYanitSayisi++;
+                    isYanitVerildi = false;
                 } else {
                     cifteSansVerildimi = false;
                     cifteSansYanitSayisi = 0;
@@ -1268,7 +1270,7 @@ public class gameContainer : MonoBehaviour {
     public void zamaniDurdur(int dusulecekAltinSayisi) {
         if (ozellikButonlarinaBasildimi == false) {
             if (ozellikSatinAl("zamaniDurdur", dusulecekAltinSayisi)) {
-                isYanitVerildi = true;
+                CancelInvoke("geriSay");
             }
         }
     }
