@@ -14,9 +14,20 @@ namespace Sorula.Tests
 
         public static string User { get { return facebookLoginData.Instance.UserID; } }
 
-        public static void Open(string mode, int gold = 50, int chances = 3)
+        public static void SignInWithFacebook(string id, string name)
+        {
+            System.Environment.SetEnvironmentVariable("SORULA_FB_ID", id);
+            System.Environment.SetEnvironmentVariable("SORULA_FB_AD", name);
+            Load("login");
+            Do("tikla Login logOut", "tikla Login FacebookIleDevamEt");
+            Until(() => Host.ActiveScene == "gameMenu");
+            System.Environment.SetEnvironmentVariable("SORULA_FB_ID", null);
+        }
+
+        public static void Open(string mode, int gold = 50, int chances = 3, int seed = NoPrize)
         {
             Load("gameMenu");
+            UnityEngine.Random.InitState(seed);
             Commands.Server.Lives[User] = 99;
             gameContainer.gameMode = mode;
             gameContainer.gameDurum = "new";

@@ -48,7 +48,7 @@ namespace Assets.scripts
                 }
             }
 
-            _xmlDoc.Save(_path + "/" + _anahtar + ".xml");
+            File.WriteAllText(_path + "/" + _anahtar + ".xml", _xmlDoc.OuterXml);
             return _anahtar;
         }
     }

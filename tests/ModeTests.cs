@@ -1,0 +1,140 @@
+using System.IO;
+using System.Linq;
+using Assets.scripts;
+using Sorula.Example;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Sorula.Tests.Game;
+using static Sorula.Tests.Play;
+
+namespace Sorula.Tests
+{
+    public class ModeTests
+    {
+        private const int TenRightRows = 14;
+
+        private static string[] SavedGames()
+        {
+            return Directory.GetFiles(Path.Combine(DataPath, "gameData"), "*.xml").Where(f => !f.EndsWith("userData.xml")).ToArray();
+        }
+
+        [Fact]
+        public void OfflineGameNeedsNoServerAndEndsOnItsRandomRow()
+        {
+            Open("internetDown", seed: TenRightRows);
+            int lives = Commands.Server.Lives[User];
+            Assert.Equal("Meçhul Yabancı", Text("txtLeftUserName"));
+            for (int row = 0; row < 10; row++)
+            {
+                Ask(row % 5);
+                Assert.Contains(Text("txtSoru").TrimEnd('?'), clsInternetDown.internetDownAbukSorular);
+                Do("tikla gameContainer YanitKontrol txtYanitA");
+                Assert.True(Active("yanitDogru"));
+                Do("tikla gameContainer yanitDogruProgress");
+                Host.Run(2.5);
+            }
+            Ask(0);
+            Do("tikla gameContainer YanitKontrol txtYanitA");
+            Assert.Equal("Neyse!!! Bir dahaki sefere...", Text("yanitYanlis/txtTakilmaca"));
+            Do("tikla gameContainer yanitYanlisProgress");
+            Until(() => !Active("oneNone"));
+            Assert.Equal(lives, Commands.Server.Lives[User]);
+        }
+
+        [Fact]
+        public void NewDuelShowsTheOpponentSavesUnderANewKeyAndNotifiesThem()
+        {
+            SignInWithFacebook("8008", "Zeynep Kaya");
+            SignInWithFacebook("7007", "Ali Veli");
+            SavedGames().ToList().ForEach(File.Delete);
+            gameManager.versusFBName = "Zeynep Kaya";
+            gameManager.versusFBID = "8008";
+            gameManager._isVersusResimGosterme = false;
+            Open("versus", chances: 0);
+            Assert.Equal("Zeynep Kaya", Text("txtLRightUserName"));
+            Assert.Equal(100, Commands.Find("imgRightUser").GetComponent<Image>().sprite.texture.width);
+            Assert.False(Active("wellcome"));
+
+            Ask(1);
+            Answer(false);
+            Until(() => Active("yanitYanlis"), 5);
+            string log = Output.Of(() =>
+            {
+                Do("tikla gameContainer yanitYanlisProgress");
+                Until(() => !Active("oneNone"));
+            });
+            Assert.Contains("[onesignal] bildirim -> " + facebookLoginData.Instance.OneSignalUserID + ": Dülloya hazırmısın?", log);
+            Assert.Single(SavedGames());
+        }
+
+        [Fact]
+        public void ResumedDuelRebuildsThePlayedRowsAndKeepsItsKey()
+        {
+            SignInWithFacebook("7007", "Ali Veli");
+            SavedGames().ToList().ForEach(File.Delete);
+            gameManager.versusFBName = "Zeynep Kaya";
+            gameManager.versusFBID = "8008";
+            gameManager._isVersusResimGosterme = true;
+            Open("versus", chances: 0);
+            Assert.Same(gameManager.instance._resimGosterme, Commands.Find("imgRightUser").GetComponent<Image>().sprite);
+            Ask(3);
+            string category = Commands.Find("Buton0_3").GetComponent<imgKategori>().kategori;
+            Answer(false);
+            Until(() => Active("yanitYanlis"), 5);
+            Do("tikla gameContainer yanitYanlisProgress");
+            Until(() => !Active("oneNone"));
+            string key = Path.GetFileNameWithoutExtension(SavedGames().Single());
+
+            Load("gameMenu");
+            gameContainer.gameMode = "versus";
+            gameContainer.gameDurum = "devam";
+            gameContainer.versusUniqueID = key;
+            gameContainer.versusRakipAdSoyad = aesClass.Sifrele("Zeynep Kaya");
+            gameContainer.versusRakipPuan = "3";
+            gameContainer.versusRakipFacebookID = aesClass.Sifrele("8008");
+            Do("tikla oneNone SetActive true");
+            Host.Run(2.6);
+            Assert.Equal("Zeynep Kaya", Text("txtLRightUserName"));
+            Assert.Equal("3", Text("txtRightScore"));
+            Assert.True(TileShows(0, 3, "imgYanlis"));
+            Assert.Equal(category, Commands.Find("Buton0_3").GetComponent<imgKategori>().kategori);
+            Assert.Equal(1, gameContainer.oyunSira);
+            Assert.Equal(5, Enumerable.Range(0, 5).Select(i => Text("Buton1_" + i + "/txtKategori")).Distinct().Count());
+
+            Ask(2);
+            string log = Output.Of(() =>
+            {
+                Do("tikla gameContainer anaMenuyeDon");
+                Until(() => !Active("oneNone"));
+            });
+            Assert.Contains("Ve Kazanan... Belli oldu.", log);
+            Assert.Equal(key, Path.GetFileNameWithoutExtension(SavedGames().Single()));
+            Assert.Equal(2, System.Xml.Linq.XDocument.Load(SavedGames().Single()).Root.Elements().Count());
+        }
+
+        [Fact]
+        public void ChallengeAsksQuestionsByIdAndReportsTheDuel()
+        {
+            SignInWithFacebook("7007", "Ali Veli");
+            gameManager.meydanSorular = new System.Collections.Generic.List<string> { "22", "4", "13" };
+            Open("meydan");
+            Assert.Equal("İstanbul hangi yıl fethedildi?", Text("txtSoru"));
+            Assert.Equal("Tarih", Text("SorulaPanel/butonTasiyici/imgKategori/txtKategori"));
+            Answer(true);
+            UntilText("txtSoru", "Türkiye'nin başkenti neresidir?");
+            Assert.Equal("1", Text("txtLeftScore"));
+            Answer(false);
+            UntilText("txtSoru", "Bir oktavda kaç nota vardır?");
+
+            Do("tikla gameContainer anaMenuyeDon");
+            Until(() => Active("duelloBittiPanel"));
+            Assert.Equal(1.ToString("N2"), Text("txtDogruAdedi"));
+            Assert.Equal(1.ToString("N2"), Text("txtYanlisAdedi"));
+            Assert.Equal(1.ToString("N2"), Text("txtPuan"));
+            Assert.Equal("Ali Veli", Text("txtDuelloAdSoyad"));
+            Do("tikla gameContainer meydanTekilSonucTamam");
+            Assert.False(Active("oneNone"));
+        }
+    }
+}
