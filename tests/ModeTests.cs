@@ -19,6 +19,17 @@ namespace Sorula.Tests
             return Directory.GetFiles(Path.Combine(DataPath, "gameData"), "*.xml").Where(f => !f.EndsWith("userData.xml")).ToArray();
         }
 
+        // Signed in as Ali, a new duel against Zeynep (Facebook 8008), with no saved game left over.
+        private static void OpenDuelWithZeynep(bool hidePicture)
+        {
+            SignInWithFacebook("7007", "Ali Veli");
+            SavedGames().ToList().ForEach(File.Delete);
+            gameManager.versusFBName = "Zeynep Kaya";
+            gameManager.versusFBID = "8008";
+            gameManager._isVersusResimGosterme = hidePicture;
+            Open("versus", chances: 0);
+        }
+
         [Fact]
         public void OfflineGameNeedsNoServerAndEndsOnItsRandomRow()
         {
@@ -46,12 +57,7 @@ namespace Sorula.Tests
         public void NewDuelShowsTheOpponentSavesUnderANewKeyAndNotifiesThem()
         {
             SignInWithFacebook("8008", "Zeynep Kaya");
-            SignInWithFacebook("7007", "Ali Veli");
-            SavedGames().ToList().ForEach(File.Delete);
-            gameManager.versusFBName = "Zeynep Kaya";
-            gameManager.versusFBID = "8008";
-            gameManager._isVersusResimGosterme = false;
-            Open("versus", chances: 0);
+            OpenDuelWithZeynep(false);
             Assert.Equal("Zeynep Kaya", Text("txtLRightUserName"));
             Assert.Equal(100, Commands.Find("imgRightUser").GetComponent<Image>().sprite.texture.width);
             Assert.False(Active("wellcome"));
@@ -71,12 +77,7 @@ namespace Sorula.Tests
         [Fact]
         public void ResumedDuelRebuildsThePlayedRowsAndKeepsItsKey()
         {
-            SignInWithFacebook("7007", "Ali Veli");
-            SavedGames().ToList().ForEach(File.Delete);
-            gameManager.versusFBName = "Zeynep Kaya";
-            gameManager.versusFBID = "8008";
-            gameManager._isVersusResimGosterme = true;
-            Open("versus", chances: 0);
+            OpenDuelWithZeynep(true);
             Assert.Same(gameManager.instance._resimGosterme, Commands.Find("imgRightUser").GetComponent<Image>().sprite);
             Ask(3);
             string category = Commands.Find("Buton0_3").GetComponent<imgKategori>().kategori;
