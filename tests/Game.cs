@@ -35,7 +35,15 @@ namespace Sorula.Tests
             gameContainer.ikinciSansKalanHak = chances;
             gameManager.gameSkor = gold;
             Do("tikla oneNone SetActive true");
-            Host.Run(2.6);
+            if (mode != "meydan") UntilSpun();
+        }
+
+        // Waits out a spin that has just begun: it counts its 16 turns down, then starts again from 16.
+        public static void UntilSpun()
+        {
+            System.Reflection.FieldInfo turns = typeof(gameContainer).GetField("dongu", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            Until(() => (int)turns.GetValue(gameContainer.instance) < 16);
+            Until(() => (int)turns.GetValue(gameContainer.instance) == 16);
         }
 
         // Clicks a tile of the current row (with no lucky prize drawn) and waits for its question.

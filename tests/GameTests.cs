@@ -55,7 +55,7 @@ namespace Sorula.Tests
             Assert.True(TileShows(0, 1, "imgDogru"));
             Assert.Equal("1", Text("txtLeftScore"));
             Assert.Equal(1, gameContainer.oyunSira);
-            Host.Run(2.6);
+            UntilSpun();
             Assert.Equal(5, Enumerable.Range(0, 5).Select(i => Text("Buton1_" + i + "/txtKategori")).Distinct().Count());
         }
 
@@ -73,7 +73,7 @@ namespace Sorula.Tests
             Assert.True(TileShows(0, 0, "imgDogru"));
             Assert.Equal(1, gameContainer.oyunSira);
 
-            Host.Run(2.6);
+            UntilSpun();
             Ask(0);
             string right = Current().Answers[0];
             Answer(false);
@@ -90,6 +90,7 @@ namespace Sorula.Tests
         public void AWrongAnswerWithNoChanceLeftSavesTheGameAndReturnsToTheMenu()
         {
             Open("oneNone", chances: 0);
+            SavedGames().ToList().ForEach(File.Delete);
             Commands.Server.Scores[User] = 0;
             Ask(2);
             string right = Current().Answers[0];
@@ -107,7 +108,7 @@ namespace Sorula.Tests
             });
             Assert.Contains("geçiş reklamı gösterildi", log);
             Assert.True(gameManager._isReklamGosterildi);
-            Assert.DoesNotContain(Directory.GetFiles(Path.Combine(DataPath, "gameData"), "*.xml"), f => !f.EndsWith("userData.xml"));
+            Assert.Empty(SavedGames());
         }
 
         [Fact]
@@ -116,7 +117,7 @@ namespace Sorula.Tests
             Open("oneNone", chances: 0);
             Commands.Server.Scores[User] = 4;
             Do("tikla gameContainer birUstSatiraGec");
-            Host.Run(2.6);
+            UntilSpun();
             Ask(4);
             Answer(false);
             Until(() => Active("yanitYanlis"), 5);

@@ -52,7 +52,7 @@ namespace Sorula.Tests
             Assert.All(Enumerable.Range(0, 5), i => Assert.True(TileShows(0, i, "imgDogru")));
             Assert.Equal(1, gameContainer.oyunSira);
             Assert.Equal("1", Text("txtLeftScore"));
-            Host.Run(2.6);
+            UntilSpun();
 
             Do("tikla gameContainer KategoriSectir");
             Assert.True(Active("kategoriSec"));

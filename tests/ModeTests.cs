@@ -14,11 +14,6 @@ namespace Sorula.Tests
     {
         private const int TenRightRows = 14;
 
-        private static string[] SavedGames()
-        {
-            return Directory.GetFiles(Path.Combine(DataPath, "gameData"), "*.xml").Where(f => !f.EndsWith("userData.xml")).ToArray();
-        }
-
         // Signed in as Ali, a new duel against Zeynep (Facebook 8008), with no saved game left over.
         private static void OpenDuelWithZeynep(bool hidePicture)
         {
@@ -43,7 +38,7 @@ namespace Sorula.Tests
                 Do("tikla gameContainer YanitKontrol txtYanitA");
                 Assert.True(Active("yanitDogru"));
                 Do("tikla gameContainer yanitDogruProgress");
-                Host.Run(2.5);
+                UntilSpun();
             }
             Ask(0);
             Do("tikla gameContainer YanitKontrol txtYanitA");
@@ -95,7 +90,7 @@ namespace Sorula.Tests
             gameContainer.versusRakipPuan = "3";
             gameContainer.versusRakipFacebookID = aesClass.Sifrele("8008");
             Do("tikla oneNone SetActive true");
-            Host.Run(2.6);
+            UntilSpun();
             Assert.Equal("Zeynep Kaya", Text("txtLRightUserName"));
             Assert.Equal("3", Text("txtRightScore"));
             Assert.True(TileShows(0, 3, "imgYanlis"));
@@ -120,7 +115,7 @@ namespace Sorula.Tests
             SignInWithFacebook("7007", "Ali Veli");
             gameManager.meydanSorular = new System.Collections.Generic.List<string> { "22", "4", "13" };
             Open("meydan");
-            Assert.Equal("İstanbul hangi yıl fethedildi?", Text("txtSoru"));
+            UntilText("txtSoru", "İstanbul hangi yıl fethedildi?");
             Assert.Equal("Tarih", Text("SorulaPanel/butonTasiyici/imgKategori/txtKategori"));
             Answer(true);
             UntilText("txtSoru", "Türkiye'nin başkenti neresidir?");

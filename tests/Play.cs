@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Sorula.Example;
 using UnityEngine;
 using UnityEngine.UI;
@@ -24,6 +25,12 @@ namespace Sorula.Tests
         public static void Do(params string[] commands)
         {
             foreach (string command in commands) Commands.Run(command);
+        }
+
+        // The progress files the game has saved (all but the sign-in).
+        public static string[] SavedGames()
+        {
+            return Directory.GetFiles(Directory.CreateDirectory(Path.Combine(DataPath, "gameData")).FullName, "*.xml").Where(f => !f.EndsWith("userData.xml")).ToArray();
         }
 
         public static string Text(string path)
