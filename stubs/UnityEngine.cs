@@ -119,10 +119,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class Coroutine
     {
@@ -603,22 +600,12 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-    }
-
     public static class SceneManager
     {
         // As in Unity, the scene changes at the end of the frame.
         public static void LoadScene(string sceneName)
         {
             Host.RequestScene(sceneName);
-        }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene { name = Host.ActiveScene };
         }
     }
 }
