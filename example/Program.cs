@@ -1,5 +1,6 @@
 // The host's part, as Unity plays it: builds the named scene, runs its frames, and passes the player's clicks
 // and typing to the scripts. Usage: dotnet run --project example -- SCENE [COMMAND ...]
+// Given a scene and no command, it reads the commands from standard input, one a line, until the input ends.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -18,7 +19,7 @@ namespace Sorula.Example
             Commands.Start();
             Host.LoadScene(args[0]);
             Host.RunFrame();
-            foreach (string command in args.Skip(1))
+            foreach (string command in args.Length > 1 ? args.Skip(1) : Typed())
             {
                 Console.WriteLine("> " + command);
                 try
@@ -31,6 +32,18 @@ namespace Sorula.Example
                 }
             }
             return 0;
+        }
+
+        private static System.Collections.Generic.IEnumerable<string> Typed()
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                if (line.Trim().Length > 0)
+                {
+                    yield return line;
+                }
+            }
         }
     }
 }
