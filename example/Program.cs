@@ -2,6 +2,7 @@
 // and typing to the scripts. Usage: dotnet run --project example -- SCENE [COMMAND ...]
 // Given a scene and no command, it reads the commands from standard input, one a line, until the input ends.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -34,7 +35,7 @@ namespace Sorula.Example
             return 0;
         }
 
-        private static System.Collections.Generic.IEnumerable<string> Typed()
+        private static IEnumerable<string> Typed()
         {
             string line;
             while ((line = Console.ReadLine()) != null)
