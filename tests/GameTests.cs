@@ -100,10 +100,11 @@ namespace Sorula.Tests
             Assert.Equal("Neyse!!! Bir dahaki sefere...", Text("yanitYanlis/txtTakilmaca"));
 
             gameManager._isReklamGosterildi = false;
+            GameObject wrongMark = Commands.Find("Buton0_2/imgYanlis");
             string log = Output.Of(() =>
             {
                 Do("tikla gameContainer yanitYanlisProgress");
-                Assert.True(TileShows(0, 2, "imgYanlis"));
+                Assert.True(wrongMark.activeSelf);
                 Until(() => !Active("oneNone"));
             });
             Assert.Contains("geçiş reklamı gösterildi", log);
