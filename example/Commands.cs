@@ -37,7 +37,7 @@ namespace Sorula.Example
                     break;
                 case "tikla":
                     string[] click = rest.Split(' ', 3);
-                    Click(Find(click[0]), click[1], click.Length > 2 ? click[2] : null);
+                    Click(Find(click[0]), click.Length > 1 ? click[1] : string.Empty, click.Length > 2 ? click[2] : null);
                     break;
                 case "ata":
                     string[] set = rest.Split(' ', 2);
@@ -118,7 +118,7 @@ namespace Sorula.Example
             }
             else
             {
-                PropertyInfo property = type.GetProperty(name, BindingFlags.Public | BindingFlags.Static);
+                PropertyInfo property = type.GetProperty(name, BindingFlags.Public | BindingFlags.Static) ?? throw new ArgumentException("alan yok: " + classField);
                 property.SetValue(null, Convert(value, property.PropertyType));
             }
         }

@@ -27,7 +27,7 @@ namespace Sorula.Example
                 {
                     Commands.Run(command);
                 }
-                catch (ArgumentException e)
+                catch (Exception e) when (e is ArgumentException || e is FormatException)
                 {
                     Console.WriteLine(e.Message);
                 }

@@ -65,7 +65,7 @@ public class Login : MonoBehaviour
 
     private void LoginCallBack(ILoginResult result)
     {
-        if (result.Error == null)
+        if (result.Error == null && !result.Cancelled)
         {
             waitProgress.SetActive(true);
             FB.API("me?fields=id,name", HttpMethod.GET, NameCallBack);
@@ -79,6 +79,12 @@ public class Login : MonoBehaviour
 
     void NameCallBack(IGraphResult result)
     {
+        if (!string.IsNullOrEmpty(result.Error))
+        {
+            Debug.Log("Error during login: " + result.Error);
+            waitProgress.SetActive(false);
+            return;
+        }
         IDictionary dicty = result.ResultDictionary as Dictionary<string, object>;
         string _name = dicty["name"].ToString();
         string _facebookID = dicty["id"].ToString();
@@ -91,7 +97,10 @@ public class Login : MonoBehaviour
 
     void PictureCallBack(IGraphResult result)
     {
-        userData.ProfilePicture = Sprite.Create(result.Texture, new Rect(0f, 0f, 200f, 200f), new Vector2(0.5f, 0.5f));
+        if (result.Texture != null)
+        {
+            userData.ProfilePicture = Sprite.Create(result.Texture, new Rect(0f, 0f, result.Texture.width, result.Texture.height), new Vector2(0.5f, 0.5f));
+        }
     }
 
     public IEnumerator girisKayit(string _email, string _pass, string _platform)
@@ -108,6 +117,7 @@ public class Login : MonoBehaviour
         }
         if (!string.IsNullOrEmpty(www.error))
         {
+            Debug.Log("Upps! Bir sorun var. Lütfen daha sonra dene. " + www.error);
         }
         else
         {

@@ -78,6 +78,7 @@ public class ayarlarManager : MonoBehaviour
                 }
             }
         }
+        gameManager.instance.progressPrefab.SetActive(false);
     }
     private void Awake()
     {
@@ -121,6 +122,13 @@ public class ayarlarManager : MonoBehaviour
                 gameManager.instance.progressPrefab.SetActive(false);
             }
         }
+        else
+        {
+            GameObject _result = transform.FindChild("ayarlarBG").FindChild("pnlAyarlar").FindChild("pnlAyarlarContainer").FindChild("pnlFacebook").FindChild("txtResult").gameObject;
+            _result.GetComponent<Text>().text = "Ayarlar kaydedilemedi.";
+
+            gameManager.instance.progressPrefab.SetActive(false);
+        }
     }
     public InputField bildirimResult;
     public void bildirimGonder()
@@ -158,6 +166,12 @@ public class ayarlarManager : MonoBehaviour
                 _result.GetComponent<Text>().text = "Bildiriminiz Gönderildi.";
                 gameManager.instance.progressPrefab.SetActive(false);
             }
+        }
+        else
+        {
+            GameObject _result = transform.FindChild("ayarlarBG").FindChild("pnlAyarlar").FindChild("pnlAyarlarContainer").FindChild("pnlGeriBildirim").FindChild("txtResult").gameObject;
+            _result.GetComponent<Text>().text = "Bildiriminiz Gönderilemedi.";
+            gameManager.instance.progressPrefab.SetActive(false);
         }
     }
 }

@@ -29,7 +29,7 @@ public class createUserLoginXML : MonoBehaviour {
         _eRoot.AppendChild(_eUser);
 
         _eUser = _xmlDoc.CreateElement("pass");
-        _eUser.InnerText = _pass;
+        _eUser.InnerText = string.Empty;
         _eRoot.AppendChild(_eUser);
 
         _eUser = _xmlDoc.CreateElement("platform");

@@ -180,6 +180,8 @@ public class gameContainer : MonoBehaviour {
 
     private IEnumerator meydanSoruGetir() {
         isYanitVerildi = false;
+        uzunluk = 0f;
+        geriSayIMG(uzunluk);
         instance.progressPrefab.SetActive(true);
 
         GameObject sorulaPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("SorulaPanel").gameObject;
@@ -356,7 +358,7 @@ public class gameContainer : MonoBehaviour {
                 break;
             case "kategorisec":
                 _mesaj = "Bedelsiz\nKategori Seçme\nKazandın!!!";
-                instance.sansKategori = string.Empty;
+                instance.sansKategori = "kategorisec";
                 instance.sansGridPosition = -1;
                 instance.KategoriSectir();
                 break;
@@ -374,6 +376,7 @@ public class gameContainer : MonoBehaviour {
             StartCoroutine(SoruSor(sansKategori, sansGridPosition));
         } else if (instance.sansKategori == "satirgec") {
             instance.birUstSatiraGec();
+            instance.sansKategori = string.Empty;
         }
         sansPrefab.SetActive(false);
     }
@@ -442,13 +445,14 @@ public class gameContainer : MonoBehaviour {
                     GameObject sorulaPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("SorulaPanel").gameObject;
                     sorulaPanel.SetActive(false);
                     GameObject _kategoriList = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("kategoriList").gameObject;
-                    for (int i = 0; i < 5; i++) {
+                    for (int i = 0; i < 5 && gameMode != "meydan"; i++) {
                         GameObject buton1 = _kategoriList.transform.FindChild("Buton" + oyunSira + "_" + i).gameObject;
                         imgKategori ikat = buton1.GetComponent<imgKategori>();
                         ikat.sonucBelirle("yanlis");
                     }
 
                     if (!au_SesKaynagi.isPlaying) {
+                        CancelInvoke("geriSay");
                         anaMenuyeDon();
                     }
 
@@ -1149,6 +1153,14 @@ public class gameContainer : MonoBehaviour {
             }
         } else {
             Debug.Log(www.error);
+            if (gameDurum == "new") {
+                System.IO.File.Delete(Application.persistentDataPath + "/gameData/" + uniqueID + ".xml");
+            }
+            instance.gdList.RemoveRange(instance.gdList.Count - 5, 5);
+            instance.progressPrefab.SetActive(false);
+            GameObject yanitYanlisPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("yanitYanlis").gameObject;
+            yanitYanlisPanel.SetActive(true);
+            yanitYanlisPanel.transform.FindChild("txtTakilmaca").GetComponent<Text>().text = "Upps! Bir sorun var. Lütfen daha sonra dene.";
         }
     }
 
@@ -1203,6 +1215,11 @@ public class gameContainer : MonoBehaviour {
             }
         } else {
             Debug.Log(www.error);
+            System.IO.File.Delete(Application.persistentDataPath + "/gameData/" + uniqueID + ".xml");
+            instance.progressPrefab.SetActive(false);
+            GameObject yanitYanlisPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("yanitYanlis").gameObject;
+            yanitYanlisPanel.SetActive(true);
+            yanitYanlisPanel.transform.FindChild("txtTakilmaca").GetComponent<Text>().text = "Upps! Bir sorun var. Lütfen daha sonra dene.";
         }
     }
 
@@ -1217,7 +1234,7 @@ public class gameContainer : MonoBehaviour {
 
     public void birUstSatiraGec() {
         if (ozellikButonlarinaBasildimi == false) {
-            if (ozellikSatinAl("birUstSatiraGec", 8)) {
+            if (sansKategori == "satirgec" || ozellikSatinAl("birUstSatiraGec", 8)) {
                 Debug.Log("bir üst satıra geç: " + gameManager.gameSkor);
                 GameObject _kategoriList = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("kategoriList").gameObject;
                 GameObject buton1 = _kategoriList.transform.FindChild("Buton" + oyunSira + "_0").gameObject;
@@ -1249,7 +1266,8 @@ public class gameContainer : MonoBehaviour {
     }
 
     public void secilenKategoriSoruGetir(string _kategori) {
-        if (ozellikSatinAl("KategoriSectir", 6)) {
+        if (sansKategori == "kategorisec" || ozellikSatinAl("KategoriSectir", 6)) {
+            sansKategori = string.Empty;
             GameObject _kategoriList = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("kategoriList").gameObject;
             GameObject buton1 = _kategoriList.transform.FindChild("Buton" + oyunSira + "_2").gameObject;
             imgKategori ikat = buton1.GetComponent<imgKategori>();
@@ -1263,6 +1281,7 @@ public class gameContainer : MonoBehaviour {
     }
 
     public void vazgectimKaderimeRaziyim() {
+        sansKategori = string.Empty;
         GameObject kategoriSec = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("kategoriSec").gameObject;
         kategoriSec.SetActive(false);
     }
@@ -1342,7 +1361,7 @@ public class gameContainer : MonoBehaviour {
     }
 
     public void anaMenuyeDon() {
-        if (gameMode == "versus") {
+        if (gameMode == "versus" || gameMode == "oneNone") {
             yanitYanlisProgress();
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for Facebook's Unity SDK (Facebook.Unity): sign-in and the two Graph API calls Sorula makes.
 // The account comes from the settings SORULA_FB_ID and SORULA_FB_AD; with none set, the login answers
-// with an error, as a cancelled login does.
+// cancelled, with no error, as when the player closes the dialog.
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -16,6 +16,7 @@ namespace Facebook.Unity
     public interface IResult
     {
         string Error { get; }
+        bool Cancelled { get; }
         IDictionary<string, object> ResultDictionary { get; }
     }
 
@@ -29,6 +30,7 @@ namespace Facebook.Unity
     internal class Result : ILoginResult, IGraphResult
     {
         public string Error { get; set; }
+        public bool Cancelled { get; set; }
         public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object>();
         public Texture2D Texture { get; set; }
     }
@@ -47,7 +49,7 @@ namespace Facebook.Unity
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
             IsLoggedIn = !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("SORULA_FB_ID"));
-            callback(new Result { Error = IsLoggedIn ? null : "User cancelled login" });
+            callback(new Result { Cancelled = !IsLoggedIn });
         }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)

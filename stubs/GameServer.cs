@@ -38,6 +38,8 @@ namespace Sorula.Stubs
         public readonly Dictionary<string, int> Gold = new Dictionary<string, int>();
         public readonly Dictionary<string, int> Scores = new Dictionary<string, int>();
         public readonly List<string> Feedback = new List<string>();
+        public readonly List<string> ChallengeResults = new List<string>(); // right answers of each finished challenge
+        public readonly HashSet<string> Unreachable = new HashSet<string>(); // paths whose requests get no answer, as on a network failure
         public readonly List<Question> Questions;
 
         public const int NewUserLives = 3;
@@ -85,6 +87,7 @@ namespace Sorula.Stubs
                     .Select(f => f.Split('='))
                     .ToDictionary(f => WebUtility.UrlDecode(f[0]), f => decrypt(WebUtility.UrlDecode(f[1])));
                 string path = target.Substring(target.LastIndexOf('/') + 1);
+                if (Unreachable.Contains(path)) return;
                 string answer;
                 lock (sync)
                 {
@@ -152,6 +155,7 @@ namespace Sorula.Stubs
                     string started = duels.Add(form["pakEI7vPNC"]) ? "true" : "false";
                     return Save(form, "•" + encrypt(opponent ?? string.Empty) + "•" + started);
                 case "meydanOyunGuncelle.ashx":
+                    ChallengeResults.Add(form["hBp3ECQa"]);
                     return "VUhLULpD";
                 case "altinKaydet.ashx":
                     Dictionary<string, int> stock = form["MhMtacd3"] == "can" ? Lives : Gold;

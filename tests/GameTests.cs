@@ -99,6 +99,13 @@ namespace Sorula.Tests
             Assert.Equal(right, Text("txtDogruYanit"));
             Assert.Equal("Neyse!!! Bir dahaki sefere...", Text("yanitYanlis/txtTakilmaca"));
 
+            WithoutServer("oyunKaydet.ashx", () =>
+            {
+                Do("tikla gameContainer yanitYanlisProgress");
+                UntilText("yanitYanlis/txtTakilmaca", "Upps! Bir sorun var. Lütfen daha sonra dene.");
+                Assert.False(Active("oneNone/gameContainer/progressPrefab"));
+            });
+
             gameManager._isReklamGosterildi = false;
             GameObject wrongMark = Commands.Find("Buton0_2/imgYanlis");
             string log = Output.Of(() =>
@@ -130,13 +137,15 @@ namespace Sorula.Tests
         }
 
         [Fact]
-        public void RunningOutOfTimeMarksTheRowWrong()
+        public void RunningOutOfTimeMarksTheRowWrongAndEndsTheGame()
         {
             Open("oneNone");
             gameContainer.zorlukSeviyesi = 3;
             Ask(0);
+            GameObject[] wrongMarks = Enumerable.Range(0, 5).Select(i => Commands.Find("Buton0_" + i + "/imgYanlis")).ToArray();
             Until(() => !Active("SorulaPanel"), 15);
-            Assert.All(Enumerable.Range(0, 5), i => Assert.True(TileShows(0, i, "imgYanlis")));
+            Assert.All(wrongMarks, mark => Assert.True(mark.activeSelf));
+            Until(() => !Active("oneNone"), 5);
         }
     }
 }

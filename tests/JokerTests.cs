@@ -104,9 +104,17 @@ namespace Sorula.Tests
             gameContainer.SansliKerata("kategorisec", "Spor", 1);
             Assert.True(Active("kategoriSec"));
             Do("tikla gameContainer vazgectimKaderimeRaziyim");
+            int gold = gameManager.gameSkor;
             gameContainer.SansliKerata("satirgec", "Spor", 1);
             Do("tikla gameContainer sansDevam");
             Assert.True(TileShows(0, 0, "imgDogru"));
+            Assert.Equal(gold, gameManager.gameSkor);
+
+            UntilSpun();
+            gameContainer.SansliKerata("kategorisec", "Spor", 1);
+            Do("tikla gameContainer sansDevam", "tikla gameContainer secilenKategoriSoruGetir Tarih");
+            Until(() => Current().Category == "Tarih");
+            Assert.Equal(gold, gameManager.gameSkor);
         }
     }
 }

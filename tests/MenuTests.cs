@@ -67,6 +67,7 @@ namespace Sorula.Tests
             string log = Output.Of(() => Do("tikla Login FacebookIleDevamEt", "bekle 0.2"));
             Assert.Contains("Error during login", log);
             Assert.Equal("login", Host.ActiveScene);
+            Assert.False(Commands.Find("waitProgress").activeSelf);
             Do("tikla Login epostaIleDevamEt");
             Assert.Equal("emailLogin", Host.ActiveScene);
         }
@@ -78,6 +79,14 @@ namespace Sorula.Tests
             Do("tikla ayarlar SetActive true");
             Until(() => Active("adimiGizle/imgToggle/imgNo"));
             Assert.True(Active("resmimiGoster/imgToggle/imgYes"));
+            Assert.False(gameManager.instance.progressPrefab.activeSelf);
+            WithoutServer("ayarKaydet.ashx", () => WithoutServer("feedbackKaydet.ashx", () =>
+            {
+                Do("tikla ayarlar ayarGonder", "tikla ayarlar bildirimGonder");
+                UntilText("pnlFacebook/txtResult", "Ayarlar kaydedilemedi.");
+                UntilText("pnlGeriBildirim/txtResult", "Bildiriminiz Gönderilemedi.");
+                Assert.False(gameManager.instance.progressPrefab.activeSelf);
+            }));
 
             Do("ata ayarlarManager._isAdimiGizle true", "tikla ayarlar ayarGonder");
             UntilText("pnlFacebook/txtResult", "Ayarlar kaydedildi.");

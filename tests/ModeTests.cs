@@ -60,6 +60,11 @@ namespace Sorula.Tests
             Ask(1);
             Answer(false);
             Until(() => Active("yanitYanlis"), 5);
+            WithoutServer("versusOyunKaydet.ashx", () =>
+            {
+                Do("tikla gameContainer yanitYanlisProgress");
+                UntilText("yanitYanlis/txtTakilmaca", "Upps! Bir sorun var. Lütfen daha sonra dene.");
+            });
             string log = Output.Of(() =>
             {
                 Do("tikla gameContainer yanitYanlisProgress");
@@ -67,6 +72,7 @@ namespace Sorula.Tests
             });
             Assert.Contains("[onesignal] bildirim -> " + facebookLoginData.Instance.OneSignalUserID + ": Dülloya hazırmısın?", log);
             Assert.Single(SavedGames());
+            Assert.Single(System.Xml.Linq.XDocument.Load(SavedGames().Single()).Root.Elements());
         }
 
         [Fact]
@@ -117,9 +123,12 @@ namespace Sorula.Tests
             Open("meydan");
             UntilText("txtSoru", "İstanbul hangi yıl fethedildi?");
             Assert.Equal("Tarih", Text("SorulaPanel/butonTasiyici/imgKategori/txtKategori"));
+            Host.Run(2);
             Answer(true);
             UntilText("txtSoru", "Türkiye'nin başkenti neresidir?");
             Assert.Equal("1", Text("txtLeftScore"));
+            Host.Run(1.1);
+            Assert.True(Commands.Find("progressBarIMG").GetComponent<RectTransform>().sizeDelta.x < 30f);
             Answer(false);
             UntilText("txtSoru", "Bir oktavda kaç nota vardır?");
 
@@ -131,6 +140,19 @@ namespace Sorula.Tests
             Assert.Equal("Ali Veli", Text("txtDuelloAdSoyad"));
             Do("tikla gameContainer meydanTekilSonucTamam");
             Assert.False(Active("oneNone"));
+        }
+
+        [Fact]
+        public void ChallengeEndsOnceWhenTheTimeRunsOut()
+        {
+            SignInWithFacebook("7007", "Ali Veli");
+            gameManager.meydanSorular = new System.Collections.Generic.List<string> { "22", "4", "13" };
+            Open("meydan");
+            gameContainer.zorlukSeviyesi = 3;
+            int results = Commands.Server.ChallengeResults.Count;
+            Until(() => Active("duelloBittiPanel"), 15);
+            Host.Run(1);
+            Assert.Equal(results + 1, Commands.Server.ChallengeResults.Count);
         }
     }
 }

@@ -57,6 +57,20 @@ namespace Sorula.Tests
         {
             Until(() => Text(path) == text, seconds);
         }
+
+        // Runs the action while the game server's PATH gets no answer, as on a network failure.
+        public static void WithoutServer(string path, Action action)
+        {
+            Commands.Server.Unreachable.Add(path);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Commands.Server.Unreachable.Remove(path);
+            }
+        }
     }
 }
 

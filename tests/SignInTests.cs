@@ -18,6 +18,7 @@ namespace Sorula.Tests
             XmlDocument saved = new XmlDocument();
             saved.Load(Path.Combine(DataPath, "gameData", "userData.xml"));
             Assert.Equal("email", saved.SelectSingleNode("user/platform").InnerText);
+            Assert.Equal(string.Empty, saved.SelectSingleNode("user/pass").InnerText);
             string id = saved.SelectSingleNode("user/id").InnerText;
             Assert.Equal(id, facebookLoginData.Instance.UserID);
 
