@@ -144,12 +144,12 @@ public class Login : MonoBehaviour
         }
     }
 
-    public IEnumerator facebookGirisKayit(string _platform, string _profileID, string _profileNaneLastName)
+    public IEnumerator facebookGirisKayit(string _platform, string _profileID, string _profileNameLastName)
     {
         WWWForm wForm = new WWWForm();
         wForm.AddField("YHHKHP", aesClass.Sifrele("facebook"));
         wForm.AddField("hnYeLQzkEI", aesClass.Sifrele(_profileID));
-        wForm.AddField("KssCIAzhLd", aesClass.Sifrele(_profileNaneLastName));
+        wForm.AddField("KssCIAzhLd", aesClass.Sifrele(_profileNameLastName));
         wForm.AddField("Pi4Y9aNy", aesClass.Sifrele(userData.OneSignalUserID));
 
         WWW www = new WWW("http://api.game.example/createFBA.ashx", wForm);
@@ -171,7 +171,7 @@ public class Login : MonoBehaviour
             {
                 case "qkxTM6Gmvi":
                     _id = www.text.Replace("qkxTM6Gmvi", string.Empty);
-                    xmlOlustur(string.Empty, string.Empty, "facebook", _id, _profileID, _profileNaneLastName);
+                    xmlOlustur(string.Empty, string.Empty, "facebook", _id, _profileID, _profileNameLastName);
                     userData.UserID = _id;
                     oyunaGir();
                     Debug.Log("Daha önceden kayıtlısınız. Tekrar döndüğünüze sevindik.");
@@ -181,7 +181,7 @@ public class Login : MonoBehaviour
                     break;
                 case "Hr9ehFHuiM":
                     _id = www.text.Replace("Hr9ehFHuiM", string.Empty);
-                    xmlOlustur(string.Empty, string.Empty, "facebook", _id, _profileID, _profileNaneLastName);
+                    xmlOlustur(string.Empty, string.Empty, "facebook", _id, _profileID, _profileNameLastName);
                     userData.UserID = _id;
                     oyunaGir();
                     Debug.Log("Aramıza hoş geldiniz. Kaydınız başarıyla oluşturuldu.");
@@ -198,9 +198,9 @@ public class Login : MonoBehaviour
         SceneManager.LoadScene("gameMenu");
     }
 
-    void xmlOlustur(string _email, string _pass, string _platform, string _id, string _profileID, string _profileNaneLastName)
+    void xmlOlustur(string _email, string _pass, string _platform, string _id, string _profileID, string _profileNameLastName)
     {
-        createUserLoginXML.CreateUserXML(_email, _pass, _platform, _id, _profileID, _profileNaneLastName, "false");
+        createUserLoginXML.CreateUserXML(_email, _pass, _platform, _id, _profileID, _profileNameLastName, "false");
     }
 
     public void epostaIleDevamEt()

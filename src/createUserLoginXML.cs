@@ -3,7 +3,7 @@ using System.Xml;
 using System.IO;
 
 public class createUserLoginXML : MonoBehaviour {
-    public static void CreateUserXML( string _email, string _pass, string _platform, string _id,string _profileID,string _profileNaneLastName,string _iTermsOK)
+    public static void CreateUserXML( string _email, string _pass, string _platform, string _id,string _profileID,string _profileNameLastName,string _iTermsOK)
     {
        
         string _path = Application.persistentDataPath;
@@ -46,7 +46,7 @@ public class createUserLoginXML : MonoBehaviour {
         _eRoot.AppendChild(_eUser);
 
         _eUser = _xmlDoc.CreateElement("fbProfileName");
-        _eUser.InnerText = _profileNaneLastName;
+        _eUser.InnerText = _profileNameLastName;
         _eRoot.AppendChild(_eUser);
 
         _eUser = _xmlDoc.CreateElement("isTermsOK");

@@ -121,9 +121,9 @@ public class emailGirisKayit : MonoBehaviour
         return true;
     }
 
-    private void xmlOlustur(string _email, string _pass, string _platform, string _id, string _profileID, string _profileNaneLastName)
+    private void xmlOlustur(string _email, string _pass, string _platform, string _id, string _profileID, string _profileNameLastName)
     {
-        createUserLoginXML.CreateUserXML(_email, _pass, _platform, _id, _profileID, _profileNaneLastName,"false");
+        createUserLoginXML.CreateUserXML(_email, _pass, _platform, _id, _profileID, _profileNameLastName,"false");
     }
     private void oyunaGir()
     {
