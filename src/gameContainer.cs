@@ -61,7 +61,7 @@ public class gameContainer : MonoBehaviour {
     private static clsSorular soruClass;
     private bool ikiYanitElendimi;
     private bool cifteSansVerildimi;
-    static private string dinamit = string.Empty;
+    static private string sifreliDogruYanit = string.Empty;
     private int cifteSansYanitSayisi;
     private facebookLoginData userData;
     private static string anlikKategori = string.Empty;
@@ -210,7 +210,7 @@ public class gameContainer : MonoBehaviour {
             meydanSoruClass.YanitD = aesClass.Coz(yanitlar[3]);
             meydanSoruClass.KategoriAd = mesajParse[7];
             soruID = meydanSoruClass.SoruID;
-            dinamit = mesajParse[3];
+            sifreliDogruYanit = mesajParse[3];
             anlikKategori = meydanSoruClass.KategoriAd;
             sorulaPanel.SetActive(true);
             GameObject _kolayliklarButonlari = GameObject.Find("oneNone").transform.FindChild("KolayliklarButonlari").transform.gameObject;
@@ -557,7 +557,7 @@ public class gameContainer : MonoBehaviour {
                     soruClass.YanitD = aesClass.Coz(yanitlar[3]);
                     soruID = soruClass.SoruID;
                     gameContainer.sutunSira = sutunSira;
-                    dinamit = mesajParse[3];
+                    sifreliDogruYanit = mesajParse[3];
                     anlikKategori = Kategori;
 
                     GameObject sorulaPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("SorulaPanel").gameObject;
@@ -744,7 +744,7 @@ public class gameContainer : MonoBehaviour {
                 txtKategori.GetComponent<Text>().text = "Neyse!!! Bir dahaki sefere...";
             }
         } else if (gameMode == "oneNone" || gameMode == "versus") {
-            if (aesClass.Sifrele(_buttonValue) == dinamit) {
+            if (aesClass.Sifrele(_buttonValue) == sifreliDogruYanit) {
                 if (sesManager._isSesVar) {
                     au_SesKaynagi.clip = ac_dogruYanitSes;
                     au_SesKaynagi.Play();
@@ -769,7 +769,7 @@ public class gameContainer : MonoBehaviour {
                 }
             }
         } else if (gameMode == "meydan") {
-            if (aesClass.Sifrele(_buttonValue) == dinamit) {
+            if (aesClass.Sifrele(_buttonValue) == sifreliDogruYanit) {
                 if (sesManager._isSesVar) {
                     au_SesKaynagi.clip = ac_dogruYanitSes;
                     au_SesKaynagi.Play();
@@ -803,25 +803,25 @@ public class gameContainer : MonoBehaviour {
         GameObject _yanitC = transform.FindChild("SorulaPanel").FindChild("butonTasiyici").FindChild("btnYanitC").FindChild("txtYanitC").gameObject;
         GameObject _yanitD = transform.FindChild("SorulaPanel").FindChild("butonTasiyici").FindChild("btnYanitD").FindChild("txtYanitD").gameObject;
 
-        if (aesClass.Sifrele(_yanitA.GetComponent<Text>().text) == dinamit) {
+        if (aesClass.Sifrele(_yanitA.GetComponent<Text>().text) == sifreliDogruYanit) {
             _yanitA.transform.parent.FindChild("imgDogru").gameObject.SetActive(true);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(true);
             yield return new WaitForSeconds(2);
             _yanitA.transform.parent.FindChild("imgDogru").gameObject.SetActive(false);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(false);
-        } else if (aesClass.Sifrele(_yanitB.GetComponent<Text>().text) == dinamit) {
+        } else if (aesClass.Sifrele(_yanitB.GetComponent<Text>().text) == sifreliDogruYanit) {
             _yanitB.transform.parent.FindChild("imgDogru").gameObject.SetActive(true);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(true);
             yield return new WaitForSeconds(2);
             _yanitB.transform.parent.FindChild("imgDogru").gameObject.SetActive(false);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(false);
-        } else if (aesClass.Sifrele(_yanitC.GetComponent<Text>().text) == dinamit) {
+        } else if (aesClass.Sifrele(_yanitC.GetComponent<Text>().text) == sifreliDogruYanit) {
             _yanitC.transform.parent.FindChild("imgDogru").gameObject.SetActive(true);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(true);
             yield return new WaitForSeconds(2);
             _yanitC.transform.parent.FindChild("imgDogru").gameObject.SetActive(false);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(false);
-        } else if (aesClass.Sifrele(_yanitD.GetComponent<Text>().text) == dinamit) {
+        } else if (aesClass.Sifrele(_yanitD.GetComponent<Text>().text) == sifreliDogruYanit) {
             _yanitD.transform.parent.FindChild("imgDogru").gameObject.SetActive(true);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(true);
             yield return new WaitForSeconds(2);
@@ -864,25 +864,25 @@ public class gameContainer : MonoBehaviour {
         GameObject _yanitC = transform.FindChild("SorulaPanel").FindChild("butonTasiyici").FindChild("btnYanitC").FindChild("txtYanitC").gameObject;
         GameObject _yanitD = transform.FindChild("SorulaPanel").FindChild("butonTasiyici").FindChild("btnYanitD").FindChild("txtYanitD").gameObject;
 
-        if (aesClass.Sifrele(_yanitA.GetComponent<Text>().text) == dinamit) {
+        if (aesClass.Sifrele(_yanitA.GetComponent<Text>().text) == sifreliDogruYanit) {
             _yanitA.transform.parent.FindChild("imgDogru").gameObject.SetActive(true);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(true);
             yield return new WaitForSeconds(3);
             _yanitA.transform.parent.FindChild("imgDogru").gameObject.SetActive(false);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(false);
-        } else if (aesClass.Sifrele(_yanitB.GetComponent<Text>().text) == dinamit) {
+        } else if (aesClass.Sifrele(_yanitB.GetComponent<Text>().text) == sifreliDogruYanit) {
             _yanitB.transform.parent.FindChild("imgDogru").gameObject.SetActive(true);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(true);
             yield return new WaitForSeconds(3);
             _yanitB.transform.parent.FindChild("imgDogru").gameObject.SetActive(false);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(false);
-        } else if (aesClass.Sifrele(_yanitC.GetComponent<Text>().text) == dinamit) {
+        } else if (aesClass.Sifrele(_yanitC.GetComponent<Text>().text) == sifreliDogruYanit) {
             _yanitC.transform.parent.FindChild("imgDogru").gameObject.SetActive(true);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(true);
             yield return new WaitForSeconds(3);
             _yanitC.transform.parent.FindChild("imgDogru").gameObject.SetActive(false);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(false);
-        } else if (aesClass.Sifrele(_yanitD.GetComponent<Text>().text) == dinamit) {
+        } else if (aesClass.Sifrele(_yanitD.GetComponent<Text>().text) == sifreliDogruYanit) {
             _yanitD.transform.parent.FindChild("imgDogru").gameObject.SetActive(true);
             yanit.transform.parent.FindChild("imgYanlis").gameObject.SetActive(true);
             yield return new WaitForSeconds(3);
@@ -902,7 +902,7 @@ public class gameContainer : MonoBehaviour {
             GameObject yanitYanlisPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("yanitYanlis").gameObject;
             yanitYanlisPanel.SetActive(true);
             GameObject txtDogruYanit = yanitYanlisPanel.transform.FindChild("imgDogruYanit").FindChild("txtDogruYanit").gameObject;
-            txtDogruYanit.GetComponent<Text>().text = aesClass.Coz(dinamit);
+            txtDogruYanit.GetComponent<Text>().text = aesClass.Coz(sifreliDogruYanit);
             GameObject txtKategori = yanitYanlisPanel.transform.FindChild("txtTakilmaca").gameObject;
             txtKategori.GetComponent<Text>().text = "Neyse!!! Bir dahaki sefere...";
         }
@@ -936,7 +936,7 @@ public class gameContainer : MonoBehaviour {
             GameObject yanitYanlisPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("yanitYanlis").gameObject;
             yanitYanlisPanel.SetActive(true);
             GameObject txtDogruYanit = yanitYanlisPanel.transform.FindChild("imgDogruYanit").FindChild("txtDogruYanit").gameObject;
-            txtDogruYanit.GetComponent<Text>().text = aesClass.Coz(dinamit);
+            txtDogruYanit.GetComponent<Text>().text = aesClass.Coz(sifreliDogruYanit);
             GameObject txtKategori = yanitYanlisPanel.transform.FindChild("txtTakilmaca").gameObject;
             txtKategori.GetComponent<Text>().text = "Neyse!!! Bir dahaki sefere...";
         }
@@ -1306,7 +1306,7 @@ public class gameContainer : MonoBehaviour {
                     switch (_rastgele.Next(0, 4)) {
                         case 0:
                             GameObject _yanit = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitA").transform.FindChild("txtYanitA").gameObject;
-                            if (aesClass.Sifrele(_yanit.GetComponent<Text>().text) != dinamit && sonEleYanit != 0) {
+                            if (aesClass.Sifrele(_yanit.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 0) {
                                 sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitA").transform.Rotate(0f, 90f, 0f);
                                 _adet -= 1;
                                 sonEleYanit = 0;
@@ -1315,7 +1315,7 @@ public class gameContainer : MonoBehaviour {
                             break;
                         case 1:
                             GameObject _yanit1 = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitB").transform.FindChild("txtYanitB").gameObject;
-                            if (aesClass.Sifrele(_yanit1.GetComponent<Text>().text) != dinamit && sonEleYanit != 1) {
+                            if (aesClass.Sifrele(_yanit1.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 1) {
                                 sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitB").transform.Rotate(0f, 90f, 0f);
                                 _adet -= 1;
                                 sonEleYanit = 1;
@@ -1324,7 +1324,7 @@ public class gameContainer : MonoBehaviour {
                             break;
                         case 2:
                             GameObject _yanit2 = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitC").transform.FindChild("txtYanitC").gameObject;
-                            if (aesClass.Sifrele(_yanit2.GetComponent<Text>().text) != dinamit && sonEleYanit != 2) {
+                            if (aesClass.Sifrele(_yanit2.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 2) {
                                 sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitC").transform.Rotate(0f, 90f, 0f);
                                 _adet -= 1;
                                 sonEleYanit = 2;
@@ -1333,7 +1333,7 @@ public class gameContainer : MonoBehaviour {
                             break;
                         case 3:
                             GameObject _yanit3 = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitD").transform.FindChild("txtYanitD").gameObject;
-                            if (aesClass.Sifrele(_yanit3.GetComponent<Text>().text) != dinamit && sonEleYanit != 3) {
+                            if (aesClass.Sifrele(_yanit3.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 3) {
                                 sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitD").transform.Rotate(0f, 90f, 0f);
                                 _adet -= 1;
                                 sonEleYanit = 3;
