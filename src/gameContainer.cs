@@ -732,16 +732,16 @@ public class gameContainer : MonoBehaviour {
                 sorulaPanel.SetActive(false);
                 GameObject yanitDogruPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("yanitDogru").gameObject;
                 yanitDogruPanel.SetActive(true);
-                GameObject txtKategori = yanitDogruPanel.transform.FindChild("txtTakilmaca").gameObject;
-                txtKategori.GetComponent<Text>().text = abukTakilmacaGetir();
+                GameObject txtTakilmaca = yanitDogruPanel.transform.FindChild("txtTakilmaca").gameObject;
+                txtTakilmaca.GetComponent<Text>().text = abukTakilmacaGetir();
             } else {
                 cifteSansVerildimi = false;
                 cifteSansYanitSayisi = 0;
                 sorulaPanel.SetActive(false);
                 GameObject yanitYanlisPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("yanitYanlis").gameObject;
                 yanitYanlisPanel.SetActive(true);
-                GameObject txtKategori = yanitYanlisPanel.transform.FindChild("txtTakilmaca").gameObject;
-                txtKategori.GetComponent<Text>().text = "Neyse!!! Bir dahaki sefere...";
+                GameObject txtTakilmaca = yanitYanlisPanel.transform.FindChild("txtTakilmaca").gameObject;
+                txtTakilmaca.GetComponent<Text>().text = "Neyse!!! Bir dahaki sefere...";
             }
         } else if (gameMode == "oneNone" || gameMode == "versus") {
             if (aesClass.Sifrele(_buttonValue) == sifreliDogruYanit) {
@@ -903,8 +903,8 @@ public class gameContainer : MonoBehaviour {
             yanitYanlisPanel.SetActive(true);
             GameObject txtDogruYanit = yanitYanlisPanel.transform.FindChild("imgDogruYanit").FindChild("txtDogruYanit").gameObject;
             txtDogruYanit.GetComponent<Text>().text = aesClass.Coz(sifreliDogruYanit);
-            GameObject txtKategori = yanitYanlisPanel.transform.FindChild("txtTakilmaca").gameObject;
-            txtKategori.GetComponent<Text>().text = "Neyse!!! Bir dahaki sefere...";
+            GameObject txtTakilmaca = yanitYanlisPanel.transform.FindChild("txtTakilmaca").gameObject;
+            txtTakilmaca.GetComponent<Text>().text = "Neyse!!! Bir dahaki sefere...";
         }
 
         isYanitVerildi = false;
@@ -919,8 +919,8 @@ public class gameContainer : MonoBehaviour {
 
         GameObject yanitDogruPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("yanitDogru").gameObject;
         yanitDogruPanel.SetActive(true);
-        GameObject txtKategori = yanitDogruPanel.transform.FindChild("txtTakilmaca").gameObject;
-        txtKategori.GetComponent<Text>().text = abukTakilmacaGetir();
+        GameObject txtTakilmaca = yanitDogruPanel.transform.FindChild("txtTakilmaca").gameObject;
+        txtTakilmaca.GetComponent<Text>().text = abukTakilmacaGetir();
 
         isYanitVerildi = false;
     }
@@ -937,8 +937,8 @@ public class gameContainer : MonoBehaviour {
             yanitYanlisPanel.SetActive(true);
             GameObject txtDogruYanit = yanitYanlisPanel.transform.FindChild("imgDogruYanit").FindChild("txtDogruYanit").gameObject;
             txtDogruYanit.GetComponent<Text>().text = aesClass.Coz(sifreliDogruYanit);
-            GameObject txtKategori = yanitYanlisPanel.transform.FindChild("txtTakilmaca").gameObject;
-            txtKategori.GetComponent<Text>().text = "Neyse!!! Bir dahaki sefere...";
+            GameObject txtTakilmaca = yanitYanlisPanel.transform.FindChild("txtTakilmaca").gameObject;
+            txtTakilmaca.GetComponent<Text>().text = "Neyse!!! Bir dahaki sefere...";
         }
     }
 
