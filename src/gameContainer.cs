@@ -326,7 +326,7 @@ public class gameContainer : MonoBehaviour {
         }
     }
 
-    public static void SansliKerata(string sans, string kategori, int v) {
+    public static void SansliKerata(string sans, string kategori, int sutunSira) {
         instance.sansPrefab.SetActive(true);
         string _mesaj = string.Empty;
         switch (sans) {
@@ -334,27 +334,27 @@ public class gameContainer : MonoBehaviour {
                 _mesaj = "+5 Can\nKazandın!!!";
                 instance.canSatinAl(5);
                 instance.sansKategori = kategori;
-                instance.sansGridPosition = v;
+                instance.sansGridPosition = sutunSira;
                 break;
             case "10":
                 _mesaj = "+10 Can\nKazandın!!!";
                 instance.canSatinAl(10);
                 instance.sansKategori = kategori;
-                instance.sansGridPosition = v;
+                instance.sansGridPosition = sutunSira;
                 break;
             case "50":
                 _mesaj = "+50 Altın\nKazandın!!!";
                 instance.altinSatinAlGM(50);
                 instance.txtGenelAltin.GetComponent<Text>().text = gameManager.gameSkor.ToString();
                 instance.sansKategori = kategori;
-                instance.sansGridPosition = v;
+                instance.sansGridPosition = sutunSira;
                 break;
             case "100":
                 _mesaj = "+100 Altın\nKazandın!!!";
                 instance.altinSatinAlGM(100);
                 instance.txtGenelAltin.GetComponent<Text>().text = gameManager.gameSkor.ToString();
                 instance.sansKategori = kategori;
-                instance.sansGridPosition = v;
+                instance.sansGridPosition = sutunSira;
                 break;
             case "kategorisec":
                 _mesaj = "Bedelsiz\nKategori Seçme\nKazandın!!!";
