@@ -1305,8 +1305,8 @@ public class gameContainer : MonoBehaviour {
                 while (_adet > 0) {
                     switch (_rastgele.Next(0, 4)) {
                         case 0:
-                            GameObject _yanit = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitA").transform.FindChild("txtYanitA").gameObject;
-                            if (aesClass.Sifrele(_yanit.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 0) {
+                            GameObject _yanitA = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitA").transform.FindChild("txtYanitA").gameObject;
+                            if (aesClass.Sifrele(_yanitA.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 0) {
                                 sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitA").transform.Rotate(0f, 90f, 0f);
                                 _adet -= 1;
                                 sonEleYanit = 0;
@@ -1314,8 +1314,8 @@ public class gameContainer : MonoBehaviour {
                             }
                             break;
                         case 1:
-                            GameObject _yanit1 = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitB").transform.FindChild("txtYanitB").gameObject;
-                            if (aesClass.Sifrele(_yanit1.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 1) {
+                            GameObject _yanitB = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitB").transform.FindChild("txtYanitB").gameObject;
+                            if (aesClass.Sifrele(_yanitB.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 1) {
                                 sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitB").transform.Rotate(0f, 90f, 0f);
                                 _adet -= 1;
                                 sonEleYanit = 1;
@@ -1323,8 +1323,8 @@ public class gameContainer : MonoBehaviour {
                             }
                             break;
                         case 2:
-                            GameObject _yanit2 = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitC").transform.FindChild("txtYanitC").gameObject;
-                            if (aesClass.Sifrele(_yanit2.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 2) {
+                            GameObject _yanitC = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitC").transform.FindChild("txtYanitC").gameObject;
+                            if (aesClass.Sifrele(_yanitC.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 2) {
                                 sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitC").transform.Rotate(0f, 90f, 0f);
                                 _adet -= 1;
                                 sonEleYanit = 2;
@@ -1332,8 +1332,8 @@ public class gameContainer : MonoBehaviour {
                             }
                             break;
                         case 3:
-                            GameObject _yanit3 = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitD").transform.FindChild("txtYanitD").gameObject;
-                            if (aesClass.Sifrele(_yanit3.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 3) {
+                            GameObject _yanitD = sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitD").transform.FindChild("txtYanitD").gameObject;
+                            if (aesClass.Sifrele(_yanitD.GetComponent<Text>().text) != sifreliDogruYanit && sonEleYanit != 3) {
                                 sorulaPanel.transform.FindChild("butonTasiyici").transform.FindChild("btnYanitD").transform.Rotate(0f, 90f, 0f);
                                 _adet -= 1;
                                 sonEleYanit = 3;
