@@ -446,8 +446,8 @@ public class gameContainer : MonoBehaviour {
                     sorulaPanel.SetActive(false);
                     GameObject _kategoriList = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("kategoriList").gameObject;
                     for (int i = 0; i < 5 && gameMode != "meydan"; i++) {
-                        GameObject buton1 = _kategoriList.transform.FindChild("Buton" + oyunSira + "_" + i).gameObject;
-                        imgKategori ikat = buton1.GetComponent<imgKategori>();
+                        GameObject buton = _kategoriList.transform.FindChild("Buton" + oyunSira + "_" + i).gameObject;
+                        imgKategori ikat = buton.GetComponent<imgKategori>();
                         ikat.sonucBelirle("yanlis");
                     }
 
@@ -693,8 +693,8 @@ public class gameContainer : MonoBehaviour {
             GameObject kategoriList = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("kategoriList").gameObject;
 
             for (int i = 0; i < 5; i++) {
-                GameObject buton1 = kategoriList.transform.FindChild("Buton" + oyunSira + "_" + i).gameObject;
-                imgKategori ikat = buton1.GetComponent<imgKategori>();
+                GameObject buton = kategoriList.transform.FindChild("Buton" + oyunSira + "_" + i).gameObject;
+                imgKategori ikat = buton.GetComponent<imgKategori>();
                 ikat.kategori = satirKategori[i];
                 ikat.kategoriAyarla();
             }
@@ -1010,8 +1010,8 @@ public class gameContainer : MonoBehaviour {
         yanitDogruPanel.SetActive(false);
 
         GameObject _kategoriList = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("kategoriList").gameObject;
-        GameObject buton1 = _kategoriList.transform.FindChild("Buton" + oyunSira + "_" + sutunSira).gameObject;
-        imgKategori ikat = buton1.GetComponent<imgKategori>();
+        GameObject buton = _kategoriList.transform.FindChild("Buton" + oyunSira + "_" + sutunSira).gameObject;
+        imgKategori ikat = buton.GetComponent<imgKategori>();
         ikat.sonucBelirle("dogru");
         gameDataOlustur(Convert.ToInt32(ikat.gridPosition.y), ikat.kategori, "dogru", oyunSira);
         skoraEkle(zorlukSeviyesi);
@@ -1033,8 +1033,8 @@ public class gameContainer : MonoBehaviour {
     private void gameDataOlustur(int _sutunsira, string _kategori, string _yanit, int _oyunsira) {
         GameObject _kategoriList = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("kategoriList").gameObject;
         for (int i = 0; i < 5; i++) {
-            GameObject buton1 = _kategoriList.transform.FindChild("Buton" + _oyunsira + "_" + i).gameObject;
-            imgKategori ikat = buton1.GetComponent<imgKategori>();
+            GameObject buton = _kategoriList.transform.FindChild("Buton" + _oyunsira + "_" + i).gameObject;
+            imgKategori ikat = buton.GetComponent<imgKategori>();
             clsGameDataProgressXML.xmlSablon xmlSablon = new clsGameDataProgressXML.xmlSablon();
             xmlSablon.OyunSira = _oyunsira;
             xmlSablon.SutunSira = i;
@@ -1061,8 +1061,8 @@ public class gameContainer : MonoBehaviour {
         isPressAccept = false;
         GameObject yanitYanlisPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("yanitYanlis").gameObject;
         GameObject _kategoriList = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("kategoriList").gameObject;
-        GameObject buton1 = _kategoriList.transform.FindChild("Buton" + oyunSira + "_" + sutunSira).gameObject;
-        imgKategori ikat = buton1.GetComponent<imgKategori>();
+        GameObject buton = _kategoriList.transform.FindChild("Buton" + oyunSira + "_" + sutunSira).gameObject;
+        imgKategori ikat = buton.GetComponent<imgKategori>();
         ikat.sonucBelirle("yanlis");
         progressBarIMG.GetComponent<RectTransform>().sizeDelta = new Vector2(0, progressBarIMG.GetComponent<RectTransform>().sizeDelta.y);
         GameObject _kolayliklarButonlari = GameObject.Find("oneNone").transform.FindChild("KolayliklarButonlari").transform.gameObject;
@@ -1237,12 +1237,12 @@ public class gameContainer : MonoBehaviour {
             if (sansKategori == "satirgec" || ozellikSatinAl("birUstSatiraGec", 8)) {
                 Debug.Log("bir üst satıra geç: " + gameManager.gameSkor);
                 GameObject _kategoriList = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("kategoriList").gameObject;
-                GameObject buton1 = _kategoriList.transform.FindChild("Buton" + oyunSira + "_0").gameObject;
-                imgKategori ikat = buton1.GetComponent<imgKategori>();
+                GameObject buton = _kategoriList.transform.FindChild("Buton" + oyunSira + "_0").gameObject;
+                imgKategori ikat = buton.GetComponent<imgKategori>();
 
                 for (int i = 0; i < 5; i++) {
-                    buton1 = _kategoriList.transform.FindChild("Buton" + oyunSira + "_" + i).gameObject;
-                    ikat = buton1.GetComponent<imgKategori>();
+                    buton = _kategoriList.transform.FindChild("Buton" + oyunSira + "_" + i).gameObject;
+                    ikat = buton.GetComponent<imgKategori>();
                     ikat.sonucBelirle("dogru");
                 }
 
@@ -1269,8 +1269,8 @@ public class gameContainer : MonoBehaviour {
         if (sansKategori == "kategorisec" || ozellikSatinAl("KategoriSectir", 6)) {
             sansKategori = string.Empty;
             GameObject _kategoriList = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("kategoriList").gameObject;
-            GameObject buton1 = _kategoriList.transform.FindChild("Buton" + oyunSira + "_2").gameObject;
-            imgKategori ikat = buton1.GetComponent<imgKategori>();
+            GameObject buton = _kategoriList.transform.FindChild("Buton" + oyunSira + "_2").gameObject;
+            imgKategori ikat = buton.GetComponent<imgKategori>();
             ikat.kategori = _kategori;
             ikat.kategoriAyarla();
             ikat.sanssizSoruGetir();
