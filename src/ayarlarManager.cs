@@ -18,9 +18,9 @@ public class ayarlarManager : MonoBehaviour
     }
     void ayargetir()
     {
-        StartCoroutine(ayargetir2());
+        StartCoroutine(ayarlariGetir());
     }
-    IEnumerator ayargetir2()
+    IEnumerator ayarlariGetir()
     {
         gameManager.instance.progressPrefab.SetActive(true);
         WWWForm wForm = new WWWForm();
