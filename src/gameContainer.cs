@@ -1399,8 +1399,8 @@ public class gameContainer : MonoBehaviour {
         StartCoroutine(satinAlinanAltiniKaydetGM(altin, "altin"));
     }
 
-    public void canSatinAl(int altin) {
-        StartCoroutine(satinAlinanAltiniKaydetGM(altin, "can"));
+    public void canSatinAl(int can) {
+        StartCoroutine(satinAlinanAltiniKaydetGM(can, "can"));
     }
 
     private IEnumerator satinAlinanAltiniKaydetGM(int altin, string madde) {
