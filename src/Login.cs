@@ -160,7 +160,7 @@ public class Login : MonoBehaviour
         if (!string.IsNullOrEmpty(www.error))
         {
             Debug.Log("Upps! Bir sorun var. Lütfen daha sonra dene.");
-            Debug.Log(www.error.ToString());
+            Debug.Log(www.error);
         }
         else
         {

@@ -142,7 +142,7 @@ public class ayarlarManager : MonoBehaviour
 
         Debug.Log(_mesaj);
         WWWForm wForm = new WWWForm();
-        wForm.AddField("fJEFDXil", aesClass.Sifrele(_mesaj.ToString()));
+        wForm.AddField("fJEFDXil", aesClass.Sifrele(_mesaj));
         wForm.AddField("JtHwRumQ", aesClass.Sifrele(userData.UserID));
 
         WWW www = new WWW("http://api.game.example/feedbackKaydet.ashx", wForm);

@@ -49,7 +49,7 @@ public class emailGirisKayit : MonoBehaviour
 
             if (!string.IsNullOrEmpty(www.error))
             {
-                txtResult.text = "Upps! Bir sorun var. Lütfen daha sonra dene." + www.error.ToString();
+                txtResult.text = "Upps! Bir sorun var. Lütfen daha sonra dene." + www.error;
             }
             else
             {
@@ -147,7 +147,7 @@ public class emailGirisKayit : MonoBehaviour
 
             if (!string.IsNullOrEmpty(www.error))
             {
-                txtResult.text = "Upps! Bir sorun var. Lütfen daha sonra dene. \n" + www.error.ToString();
+                txtResult.text = "Upps! Bir sorun var. Lütfen daha sonra dene. \n" + www.error;
             }
             else
             {

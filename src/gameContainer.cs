@@ -797,7 +797,6 @@ public class gameContainer : MonoBehaviour {
     }
 
     private IEnumerator yanitYanlisMOBlink(GameObject yanit) {
-        GameObject sorulaPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("SorulaPanel").gameObject;
         GameObject _yanitA = transform.FindChild("SorulaPanel").FindChild("butonTasiyici").FindChild("btnYanitA").FindChild("txtYanitA").gameObject;
         GameObject _yanitB = transform.FindChild("SorulaPanel").FindChild("butonTasiyici").FindChild("btnYanitB").FindChild("txtYanitB").gameObject;
         GameObject _yanitC = transform.FindChild("SorulaPanel").FindChild("butonTasiyici").FindChild("btnYanitC").FindChild("txtYanitC").gameObject;
@@ -840,7 +839,6 @@ public class gameContainer : MonoBehaviour {
     }
 
     private IEnumerator yanitDogruMOBlink(GameObject yanit) {
-        GameObject sorulaPanel = GameObject.Find("oneNone").transform.FindChild("gameContainer").transform.FindChild("SorulaPanel").gameObject;
         yanit.transform.parent.FindChild("imgDogru").gameObject.SetActive(true);
         yield return new WaitForSeconds(2);
         yanit.transform.parent.FindChild("imgDogru").gameObject.SetActive(false);
