@@ -11,12 +11,12 @@ public class introMusicScript : MonoBehaviour {
 	void Start () {
         DontDestroyOnLoad(this);
 
-        string s = Application.persistentDataPath + "/gameData";
-        if (File.Exists(s + "/KGoESIE6.txt"))
+        string _path = Application.persistentDataPath + "/gameData";
+        if (File.Exists(_path + "/KGoESIE6.txt"))
         {
-            using (StreamReader sw = new StreamReader(s + "/KGoESIE6.txt"))
+            using (StreamReader sr = new StreamReader(_path + "/KGoESIE6.txt"))
             {
-                string result = aesClass.Coz(sw.ReadToEnd());
+                string result = aesClass.Coz(sr.ReadToEnd());
 
 
                 if (result != "sesvar")

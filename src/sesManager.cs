@@ -8,8 +8,8 @@ public class sesManager
     {
         get
         {
-            string s = Application.persistentDataPath + "/gameData/KGoESIE6.txt";
-            return !File.Exists(s) || aesClass.Coz(File.ReadAllText(s)) == "sesvar";
+            string _path = Application.persistentDataPath + "/gameData/KGoESIE6.txt";
+            return !File.Exists(_path) || aesClass.Coz(File.ReadAllText(_path)) == "sesvar";
         }
     }
 }
